@@ -1,0 +1,9 @@
+namespace Vision.Gameplay
+{
+    public enum GameMode
+    {
+        SinglePlayer,
+        TwoPlayerFiveShots,
+        TwoPlayerOneShot
+    }
+}
