@@ -573,9 +573,8 @@ namespace Vision.Gameplay
                 {
                     audioManager.PlayOneShot(audioManager.winShot);
                     shotTime[0] = Time.realtimeSinceStartup - gameBeginTime;
-                    // The cast cuts off the fraction, so any reaction under one second is reported
-                    // as 0.
-                    gManager.ReportTimeScore((long) shotTime[0]);
+                    // Reported in milliseconds, the unit of a time leaderboard.
+                    gManager.ReportTimeScore((long) (shotTime[0] * 1000));
                     player1ShotTime.Add(shotTime[0]);
                     SomebodyShot(1);
                 }
@@ -600,11 +599,12 @@ namespace Vision.Gameplay
             {
                 if (gameStarted && !player2Shot && !somebodyShot)
                 {
+                    player2Shot = true;
                     if (gameBegan)
                     {
                         audioManager.PlayOneShot(audioManager.winShot);
                         shotTime[1] = Time.realtimeSinceStartup - gameBeginTime;
-                        gManager.ReportTimeScore((long) shotTime[1]);
+                        gManager.ReportTimeScore((long) (shotTime[1] * 1000));
                         player2ShotTime.Add(shotTime[1]);
                         SomebodyShot(2);
                     }
@@ -618,11 +618,6 @@ namespace Vision.Gameplay
                             DuelDraw();
                         }
                     }
-
-                    // The flag is set after the draw check, so player 2 firing early second does
-                    // not reach DuelDraw here. Only player 1 firing early after that can trigger
-                    // it.
-                    player2Shot = true;
 
                     player2Animator.Play("Player2Fire", -1, 0f);
                 }
@@ -647,13 +642,13 @@ namespace Vision.Gameplay
             {
                 if (pNum == 1)
                 {
-                    // The upper bound is exclusive, so the last banner sprite is never picked.
-                    P2ShotBanner.sprite = bannerImages[Random.Range(0, bannerImages.Length - 1)];
+                    // The upper bound is exclusive, so every banner sprite can be picked.
+                    P2ShotBanner.sprite = bannerImages[Random.Range(0, bannerImages.Length)];
                     P2ShotBanner.gameObject.SetActive(true);
                 }
                 else
                 {
-                    P1ShotBanner.sprite = bannerImages[Random.Range(0, bannerImages.Length - 1)];
+                    P1ShotBanner.sprite = bannerImages[Random.Range(0, bannerImages.Length)];
                     P1ShotBanner.gameObject.SetActive(true);
                 }
                 

@@ -78,8 +78,7 @@ namespace Vision.Gameplay
                 currentEnemyNumber = 0;
             }
 
-            // The saved index must stay within both lists. After the last enemy it can be 10,
-            // which is out of range.
+            // The saved index must stay within both lists.
             currentEnemy = enemies[currentEnemyNumber];
             scrollFocusController.first = scrollFocusController.focusPoints[currentEnemyNumber];
             scrollFocusController.current = scrollFocusController.focusPoints[currentEnemyNumber];
@@ -152,9 +151,9 @@ namespace Vision.Gameplay
                 }
             }
 
-            // Advances and saves the menu position. On the last enemy (index 9) this goes past the
-            // end of the list.
-            currentEnemyNumber++;
+            // Advances and saves the menu position. On the last enemy (index 9) it stays there.
+            if (currentEnemyNumber < enemies.Count - 1)
+                currentEnemyNumber++;
             PlayerPrefs.SetInt("currentEnemyNumber", currentEnemyNumber);
 
             return enemies[currentEnemyNumber];

@@ -23,10 +23,11 @@ namespace Vision.Menu
             NameText.text = name.ToLower();
             SpeedText.text = speed.ToString("0.000");
             stars.SetChildNumber(starCount);
-            // This overload builds a new Enemy and never sets unlocked, so it stays false and the
-            // button cannot start a match.
+            // This overload builds a new Enemy and reads whether it is unlocked, as the Enemy
+            // overload does.
             _enemy = new Enemy(name, speed);
             currentStars = _enemy.GetStars();
+            unlocked = _enemy.IsUnlocked();
         }
 
         public void SetEnemyStats(Enemy enemy)

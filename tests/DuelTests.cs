@@ -1,0 +1,141 @@
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Vision.Menu;
+using Xunit;
+
+public class DuelTests : SceneTest
+{
+    [Fact]
+    public void BeatingAnEnemyFiveNilGivesThreeStarsAndUnlocksTheNext()
+    {
+        Scene.Build();
+        Duel("Sammy Slow", 0);
+        Assert.Equal("Player 1 Won!", TextOf("WhoWon"));
+        Assert.Equal("5", TextOf("Player1Rounds"));
+        Assert.Equal("0", TextOf("Player2Rounds"));
+        Assert.Equal(3, FilledStars(Cards()[0]));
+        Assert.Equal("Challenge him!", Label(Cards()[1]));
+        Assert.Contains("Achievement unlocked: 1", output.ToString());
+        Assert.Contains("Interstitial ad shown", output.ToString());
+        Assert.NotNull(Scene.Find("NextEnemy"));
+    }
+
+    [Theory]
+    [InlineData(2, 2)]
+    [InlineData(4, 1)]
+    public void RoundsConcededCostStars(int enemyRounds, int stars)
+    {
+        Scene.Build();
+        Duel("Sammy Slow", enemyRounds);
+        Assert.Equal(enemyRounds.ToString(), TextOf("Player2Rounds"));
+        Assert.Equal(stars, FilledStars(Cards()[0]));
+    }
+
+    [Fact]
+    public void TheEnemyWinsWhenThePlayerWaitsOrShootsBeforeBam()
+    {
+        Scene.Build();
+        Get<EnemyStats>("Sammy Slow").ChallengeHim();
+        Game.BeginDuel();
+        WaitFor("Ready");
+        Tap(400);
+        Round(true);
+        Engine.Run(0.5f);
+        Assert.Equal("sammy slow won the round", TextOf("Countdown"));
+        for (int i = 0; i < 4; i++)
+        {
+            Game.BeginNextRound();
+            Round(false);
+        }
+        Assert.Equal("sammy slow Won!", TextOf("WhoWon"));
+        Assert.Null(Scene.Find("NextEnemy"));
+        Assert.Equal("Locked", Label(Cards()[1]));
+    }
+
+    [Fact]
+    public void ALockedEnemyOnlyClicks()
+    {
+        Scene.Build();
+        Get<EnemyStats>("Ted Sleepy").ChallengeHim();
+        Assert.Null(Scene.Find("GameUI"));
+        Assert.True(Get<AudioManager>("Game").bkgSource.isPlaying);
+    }
+
+    [Fact]
+    public void NextRoundThenNextEnemy()
+    {
+        Scene.Build();
+        Get<EnemyStats>("Sammy Slow").ChallengeHim();
+        Game.BeginDuel();
+        Round(true);
+        Assert.NotNull(Scene.Find("Next"));
+        Game.BeginNextRound();
+        Assert.Null(Scene.Find("Next"));
+        Assert.Equal("", TextOf("Countdown"));
+        Round(true);
+        Assert.Equal("Player 1 won the round", TextOf("Countdown"));
+        for (int i = 0; i < 3; i++)
+        {
+            Game.BeginNextRound();
+            Round(true);
+        }
+        Game.NextEnemy();
+        Assert.Equal("ted sleepy", TextOf("Player2Name"));
+        Assert.Equal("Ready?", Get<TMPro.TextMeshProUGUI>("StartText").text);
+        Assert.Equal(1, PlayerPrefs.GetInt("currentEnemyNumber"));
+    }
+
+    [Fact]
+    public void BeatingTheLastEnemyEndsTheDuelAndTheGameStartsAgain()
+    {
+        PlayerPrefs.SetInt("The Sharp Eye unlocked", 1);
+        Scene.Build();
+        Duel("The Sharp Eye", 0);
+        Assert.Equal("Player 1 Won!", TextOf("WhoWon"));
+        Assert.Equal("5", TextOf("Player1Rounds"));
+        Assert.Contains("Achievement unlocked: 10", output.ToString());
+        Scene.Build();
+        Assert.Equal(3, FilledStars(Cards()[9]));
+    }
+
+    [Fact]
+    public void TheTimeScoreIsReportedInMilliseconds()
+    {
+        Scene.Build();
+        Get<EnemyStats>("Sammy Slow").ChallengeHim();
+        Game.BeginDuel();
+        WaitFor("BAM!");
+        Engine.Run(0.2f);
+        Tap(400);
+        Assert.Matches(new Regex("Score reported to Fastest Draw: (19[0-9]|20[0-9])\\n"), output.ToString());
+    }
+
+    [Fact]
+    public void TheShotBannerShowsEverySprite()
+    {
+        Scene.Build();
+        Get<EnemyStats>("Sammy Slow").ChallengeHim();
+        Game.BeginDuel();
+        HashSet<string> shown = new HashSet<string>();
+        for (int i = 0; i < 5; i++)
+        {
+            if (i > 0)
+                Game.BeginNextRound();
+            Round(true);
+            shown.Add(Game.P2ShotBanner.sprite.name);
+        }
+        Assert.Equal(2, shown.Count);
+    }
+
+    [Fact]
+    public void ACardSetByNameReadsWhetherTheEnemyIsUnlocked()
+    {
+        Scene.Build();
+        PlayerPrefs.SetInt("Ted Sleepy unlocked", 1);
+        EnemyStats ted = Get<EnemyStats>("Ted Sleepy");
+        ted.SetEnemyStats("Ted Sleepy", 0.31f, 0);
+        ted.ChallengeHim();
+        Assert.Equal("ted sleepy", TextOf("Player2Name"));
+    }
+}
