@@ -139,3 +139,48 @@ public class DuelTests : SceneTest
         Assert.Equal("ted sleepy", TextOf("Player2Name"));
     }
 }
+
+public class DuelControlTests : SceneTest
+{
+    [Fact]
+    public void PauseResumeRestartAndMainMenu()
+    {
+        Scene.Build();
+        Get<EnemyStats>("Sammy Slow").ChallengeHim();
+        Game.BeginDuel();
+        Game.PauseGame();
+        Assert.NotNull(Scene.Find("PauseMenu"));
+        Engine.Run(10f);
+        Assert.Equal("", TextOf("Countdown"));
+        Game.ResumeGame();
+        WaitFor("BAM!");
+        Game.PauseGame();
+        Tap(400);
+        Assert.Equal("BAM!", TextOf("Countdown"));
+        Game.RestartGame();
+        Engine.Run(10f);
+        Assert.Equal("", TextOf("Countdown"));
+        Assert.NotNull(Scene.Find("Start"));
+        Assert.Null(Scene.Find("PauseMenu"));
+        Assert.False(Get<AudioManager>("Game").bkgSource.isPlaying);
+        Game.MainMenu();
+        Assert.Null(Scene.Find("GameUI"));
+        Assert.NotNull(Scene.Find("Menu"));
+        Assert.True(Get<AudioManager>("Game").bkgSource.isPlaying);
+    }
+
+    [Fact]
+    public void TouchesOverMenuButtonsOrOutsideThePlayBandDoNothing()
+    {
+        Scene.Build();
+        Get<EnemyStats>("Sammy Slow").ChallengeHim();
+        Game.BeginDuel();
+        WaitFor("BAM!");
+        Tap(400, 500, "Pause");
+        Tap(400, 100);
+        Tap(400, 900);
+        Assert.Equal("BAM!", TextOf("Countdown"));
+        Tap(1500);
+        Assert.Equal("Player 1 won the round", TextOf("Countdown"));
+    }
+}
