@@ -249,7 +249,7 @@ namespace UnityEngine
                 foreach (Component c in o.components)
                 {
                     Refresh(c);
-                    if (c is MonoBehaviour b && b.awoken && InScene(o))
+                    if (c is MonoBehaviour b && b.awoken)
                         Call(b, "OnDestroy");
                 }
             }
