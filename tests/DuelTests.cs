@@ -36,8 +36,7 @@ public class DuelTests : SceneTest
     public void TheEnemyWinsWhenThePlayerWaitsOrShootsBeforeBam()
     {
         Scene.Build();
-        Get<EnemyStats>("Sammy Slow").ChallengeHim();
-        Game.BeginDuel();
+        StartDuel("Sammy Slow");
         WaitFor("Ready");
         Tap(400);
         Round(true);
@@ -66,8 +65,7 @@ public class DuelTests : SceneTest
     public void NextRoundThenNextEnemy()
     {
         Scene.Build();
-        Get<EnemyStats>("Sammy Slow").ChallengeHim();
-        Game.BeginDuel();
+        StartDuel("Sammy Slow");
         Round(true);
         Assert.NotNull(Scene.Find("Next"));
         Game.BeginNextRound();
@@ -103,8 +101,7 @@ public class DuelTests : SceneTest
     public void TheTimeScoreIsReportedInMilliseconds()
     {
         Scene.Build();
-        Get<EnemyStats>("Sammy Slow").ChallengeHim();
-        Game.BeginDuel();
+        StartDuel("Sammy Slow");
         WaitFor("BAM!");
         Engine.Run(0.2f);
         Tap(400);
@@ -115,8 +112,7 @@ public class DuelTests : SceneTest
     public void TheShotBannerShowsEverySprite()
     {
         Scene.Build();
-        Get<EnemyStats>("Sammy Slow").ChallengeHim();
-        Game.BeginDuel();
+        StartDuel("Sammy Slow");
         HashSet<string> shown = new HashSet<string>();
         for (int i = 0; i < 5; i++)
         {
@@ -146,8 +142,7 @@ public class DuelControlTests : SceneTest
     public void PauseResumeRestartAndMainMenu()
     {
         Scene.Build();
-        Get<EnemyStats>("Sammy Slow").ChallengeHim();
-        Game.BeginDuel();
+        StartDuel("Sammy Slow");
         Game.PauseGame();
         Assert.NotNull(Scene.Find("PauseMenu"));
         Engine.Run(10f);
@@ -173,8 +168,7 @@ public class DuelControlTests : SceneTest
     public void TouchesOverMenuButtonsOrOutsideThePlayBandDoNothing()
     {
         Scene.Build();
-        Get<EnemyStats>("Sammy Slow").ChallengeHim();
-        Game.BeginDuel();
+        StartDuel("Sammy Slow");
         WaitFor("BAM!");
         Tap(400, 500, "Pause");
         Tap(400, 100);

@@ -83,11 +83,16 @@ public abstract class SceneTest : IDisposable
             Engine.Run(0.5f);
     }
 
-    /// <summary>Challenges the enemy and plays a whole duel: the enemy wins the first rounds, then player 1 wins five.</summary>
-    protected static void Duel(string enemy, int enemyRounds)
+    protected static void StartDuel(string enemy)
     {
         Get<EnemyStats>(enemy).ChallengeHim();
         Game.BeginDuel();
+    }
+
+    /// <summary>Challenges the enemy and plays a whole duel: the enemy wins the first rounds, then player 1 wins five.</summary>
+    protected static void Duel(string enemy, int enemyRounds)
+    {
+        StartDuel(enemy);
         for (int i = 0; i < enemyRounds + 5; i++)
         {
             if (i > 0)
