@@ -42,9 +42,10 @@ public static class Program
                 Press(words[1], words[2], words.Skip(3).ToList());
                 break;
             case "tap" when words.Count >= 3:
-                GameObject over = Scene.Find(words.Count > 3 ? words[3] : "TouchArea");
+                string overName = words.Count > 3 ? words[3] : "TouchArea";
+                GameObject over = Scene.Find(overName);
                 if (over == null)
-                    Console.WriteLine("No active object named " + (words.Count > 3 ? words[3] : "TouchArea"));
+                    Console.WriteLine("No active object named " + overName);
                 else
                     EasyTouch.Touch(new Vector2(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture)), over);
                 break;
