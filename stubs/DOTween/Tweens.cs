@@ -16,7 +16,6 @@ namespace DG.Tweening
     public class Tweener
     {
         internal readonly Transform target;
-        private readonly Func<Vector3> getter;
         private readonly Action<Vector3> setter;
         private readonly Vector3 startValue, endValue;
         private readonly float duration;
@@ -24,14 +23,13 @@ namespace DG.Tweening
         private TweenCallback onComplete;
         internal bool complete;
 
-        internal Tweener(Transform target, Func<Vector3> getter, Action<Vector3> setter, Vector3 endValue, float duration)
+        internal Tweener(Transform target, Vector3 startValue, Action<Vector3> setter, Vector3 endValue, float duration)
         {
             this.target = target;
-            this.getter = getter;
+            this.startValue = startValue;
             this.setter = setter;
             this.endValue = endValue;
             this.duration = duration;
-            startValue = getter();
         }
 
         public Tweener OnComplete(TweenCallback action)
@@ -71,14 +69,14 @@ namespace DG.Tweening
 
         public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration)
         {
-            return Add(new Tweener(target, () => new Vector3(target.localPosition.x, 0, 0),
+            return Add(new Tweener(target, new Vector3(target.localPosition.x, 0, 0),
                 v => target.localPosition = new Vector3(v.x, target.localPosition.y, target.localPosition.z),
                 new Vector3(endValue, 0, 0), duration));
         }
 
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
-            return Add(new Tweener(target, () => target.position, v => target.position = v, endValue, duration));
+            return Add(new Tweener(target, target.position, v => target.position = v, endValue, duration));
         }
 
         /// <summary>Starts the transform's tweens again from their start values.</summary>
