@@ -26,6 +26,22 @@ public class TwoPlayerTests : SceneTest
     }
 
     [Fact]
+    public void ARestartAfterAWonRoundLetsThePlayersShoot()
+    {
+        Scene.Build();
+        Game.SelectTwoMode(5);
+        BothReady();
+        WaitFor("BAM!");
+        Tap(1500);
+        Game.PauseGame();
+        Game.RestartGame();
+        BothReady();
+        WaitFor("BAM!");
+        Tap(400);
+        Assert.Equal("Player 1 won the round", TextOf("Countdown"));
+    }
+
+    [Fact]
     public void OneShotEndsTheDuel()
     {
         Scene.Build();

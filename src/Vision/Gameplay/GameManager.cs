@@ -238,6 +238,7 @@ namespace Vision.Gameplay
             P2ShotBanner.gameObject.SetActive(false);
             player1Shot = false;
             player2Shot = false;
+            somebodyShot = false;
             gameStarted = false;
             gameBegan = false;
             gameEnded = false;
