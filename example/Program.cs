@@ -53,7 +53,7 @@ public static class Program
                 Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
                 break;
             case "waitfor" when words.Count == 2:
-                for (int i = 0; !Texts().Any(t => t.Value.Contains(words[1])); i++)
+                for (int i = 0; !Engine.Objects().Where(o => o.activeInHierarchy).SelectMany(Texts).Any(t => t.Contains(words[1])); i++)
                 {
                     if (i * Engine.FrameLength >= 30f)
                     {
@@ -63,12 +63,28 @@ public static class Program
                     Engine.Step();
                 }
                 break;
-            case "show" when words.Count == 1:
-                foreach (KeyValuePair<string, string> text in Texts())
-                    Console.WriteLine(text.Key + ": " + text.Value);
+            case "show" when words.Count <= 2:
+                IEnumerable<GameObject> shown = Engine.Objects().Where(o => o.activeInHierarchy);
+                if (words.Count == 2)
+                {
+                    GameObject root = Scene.Find(words[1]);
+                    if (root == null)
+                    {
+                        Console.WriteLine("No active object named " + words[1]);
+                        break;
+                    }
+                    Console.WriteLine(root.name + " at (" + Number(root.transform.localPosition.x) + ", " + Number(root.transform.localPosition.y) + ")");
+                    shown = shown.Where(o => Under(o.transform, root.transform));
+                }
+                foreach (GameObject go in shown)
+                {
+                    List<string> seen = Seen(go);
+                    if (seen.Count > 0)
+                        Console.WriteLine(go.name + ": " + string.Join(", ", seen));
+                }
                 break;
             default:
-                Console.WriteLine("Unknown command: " + string.Join(" ", words) + " (press OBJECT METHOD [ARG], tap X Y [OBJECT], wait SECONDS, waitfor TEXT, show)");
+                Console.WriteLine("Unknown command: " + string.Join(" ", words) + " (press OBJECT METHOD [ARG], tap X Y [OBJECT], wait SECONDS, waitfor TEXT, show [OBJECT])");
                 break;
         }
     }
@@ -115,17 +131,45 @@ public static class Program
         return Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
     }
 
-    // Every active Text and TextMeshProUGUI: its object's name and its text.
-    private static IEnumerable<KeyValuePair<string, string>> Texts()
+    // The texts of the object's Text and TextMeshProUGUI.
+    private static IEnumerable<string> Texts(GameObject go)
     {
-        foreach (GameObject go in Engine.Objects().Where(o => o.activeInHierarchy))
+        Text text = go.GetComponent<Text>();
+        TextMeshProUGUI tmp = go.GetComponent<TextMeshProUGUI>();
+        if (text != null)
+            yield return text.text;
+        if (tmp != null)
+            yield return tmp.text;
+    }
+
+    // What a player sees of the object: its texts, its image's sprite, its button and its scrollbar's value.
+    private static List<string> Seen(GameObject go)
+    {
+        List<string> seen = Texts(go).ToList();
+        Image image = go.GetComponent<Image>();
+        Button button = go.GetComponent<Button>();
+        Scrollbar scrollbar = go.GetComponent<Scrollbar>();
+        if (image != null && image.sprite != null)
+            seen.Add(image.sprite.name);
+        if (button != null)
+            seen.Add(button.interactable ? "button" : "button, disabled");
+        if (scrollbar != null)
+            seen.Add(Number(scrollbar.value));
+        return seen;
+    }
+
+    private static bool Under(Transform transform, Transform root)
+    {
+        for (; transform != null; transform = transform.parent)
         {
-            Text text = go.GetComponent<Text>();
-            TextMeshProUGUI tmp = go.GetComponent<TextMeshProUGUI>();
-            if (text != null)
-                yield return new KeyValuePair<string, string>(go.name, text.text);
-            if (tmp != null)
-                yield return new KeyValuePair<string, string>(go.name, tmp.text);
+            if (transform == root)
+                return true;
         }
+        return false;
+    }
+
+    private static string Number(float value)
+    {
+        return value.ToString("0.##", CultureInfo.InvariantCulture);
     }
 }
