@@ -74,7 +74,7 @@ public static class Program
                         break;
                     }
                     Console.WriteLine(root.name + " at (" + Number(root.transform.localPosition.x) + ", " + Number(root.transform.localPosition.y) + ")");
-                    shown = shown.Where(o => Under(o.transform, root.transform));
+                    shown = root.GetComponentsInChildren<Transform>().Select(t => t.gameObject);
                 }
                 foreach (GameObject go in shown)
                 {
@@ -156,16 +156,6 @@ public static class Program
         if (scrollbar != null)
             seen.Add(Number(scrollbar.value));
         return seen;
-    }
-
-    private static bool Under(Transform transform, Transform root)
-    {
-        for (; transform != null; transform = transform.parent)
-        {
-            if (transform == root)
-                return true;
-        }
-        return false;
     }
 
     private static string Number(float value)
