@@ -93,6 +93,8 @@ public class DuelTests : SceneTest
         Assert.Equal("Player 1 Won!", TextOf("WhoWon"));
         Assert.Equal("5", TextOf("Player1Rounds"));
         Assert.Contains("Achievement unlocked: 10", output.ToString());
+        Assert.Equal("The Sharp Eye", Get<Vision.Gameplay.LevelManager>("Game").GetNextEnemy().name);
+        Assert.Equal(9, PlayerPrefs.GetInt("currentEnemyNumber"));
         Scene.Build();
         Assert.Equal(3, FilledStars(Cards()[9]));
     }

@@ -88,11 +88,6 @@ namespace UnityEngine
             }
         }
 
-        public static string dataPath
-        {
-            get { return persistentDataPath; }
-        }
-
         // Opens nothing: prints the address.
         public static void OpenURL(string url)
         {

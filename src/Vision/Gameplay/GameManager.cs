@@ -99,7 +99,7 @@ namespace Vision.Gameplay
             float yValue;
 
             // Picks the players' y position from the screen aspect ratio. Wider screens get a less
-            // negative value, for example 16:9 (about 1.78) gives -278.
+            // negative value, for example 16:9 (about 1.78) gives -278, except 16:10 (1.6), -378.
             if (Camera.main.aspect > 2)
             {
                 yValue = -230;
@@ -111,7 +111,7 @@ namespace Vision.Gameplay
             else if (Camera.main.aspect >= 1.7)
             {
                 yValue = -278;
-            } else if (Camera.main.aspect == 1.6)
+            } else if (Camera.main.aspect == 1.6f)
             {
                 yValue = -378;
             } else if (Camera.main.aspect >= 1.5)
@@ -182,6 +182,7 @@ namespace Vision.Gameplay
             
             pauseUI.SetActive(false);
             startBTN.SetActive(true);
+            nextBTN.SetActive(false);
             mode = GameMode.SinglePlayer;
             gameUI.SetActive(true);
             player2.SetUser(enemy.name.ToLower(), 5);
@@ -233,6 +234,7 @@ namespace Vision.Gameplay
             currentEnemy = new Enemy("Player 2", 5);
             readyOneBtn.SetActive(true);
             readyTwoBtn.SetActive(true);
+            nextBTN.SetActive(false);
             countdownText.text = string.Empty;
             P1ShotBanner.gameObject.SetActive(false);
             P2ShotBanner.gameObject.SetActive(false);

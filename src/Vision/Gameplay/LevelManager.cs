@@ -127,7 +127,8 @@ namespace Vision.Gameplay
 
         public Enemy GetNextEnemy()
         {
-            currentEnemyNumber++;
+            if (currentEnemyNumber < enemies.Count - 1)
+                currentEnemyNumber++;
 
             PlayerPrefs.SetInt("currentEnemyNumber", currentEnemyNumber);
 

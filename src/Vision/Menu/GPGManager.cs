@@ -188,9 +188,7 @@ namespace Vision.Menu
             string userDir = Application.persistentDataPath + "/" + PUBLISHER_NAME + "/" + name;
             if (File.Exists(userDir + "/" + name + ".png"))
             {
-                // The existence check uses persistentDataPath but LoadTextureFromFile reads from
-                // dataPath/Save, so the paths differ.
-                var tex2d = LoadTextureFromFile(userDir);
+                var tex2d = LoadTextureFromFile(userDir + "/" + name + ".png");
                 Sprite sprite = Tex2DToSprite(tex2d);
                 userImage.sprite = sprite;
             }
@@ -226,7 +224,7 @@ namespace Vision.Menu
 
         Texture2D LoadTextureFromFile(string filename)
         {
-            var bytes = File.ReadAllBytes(Application.dataPath + "/Save/" + filename);
+            var bytes = File.ReadAllBytes(filename);
             // The 1x1 size is a placeholder; LoadImage resizes the texture to the decoded PNG.
             var tex2D = new Texture2D(1, 1);
             tex2D.LoadImage(bytes);
