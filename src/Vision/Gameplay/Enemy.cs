@@ -83,7 +83,7 @@ namespace Vision.Gameplay
             // A missing key gets written as 0, so the first read of an enemy saves it as locked.
             if (PlayerPrefs.HasKey(name + " unlocked"))
             {
-                this.unlocked = PlayerPrefs.GetInt(name + " unlocked") == 1 ? true : false;
+                this.unlocked = PlayerPrefs.GetInt(name + " unlocked") == 1;
                 return unlocked;
             }
 

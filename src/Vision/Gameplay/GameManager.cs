@@ -153,8 +153,6 @@ namespace Vision.Gameplay
             playerOneReady = false;
             playerTwoReady = false;
 
-            Vector2 v = new Vector2();
-            Vector2 v2 = new Vector2();
             print(Camera.main.aspect);
 
             Player1Transform.localPosition =
@@ -542,12 +540,9 @@ namespace Vision.Gameplay
         {
             if (!isTwoPlayer)
             {
-                var enemy = currentEnemy;
-
-
                 // The enemy fires between its speed and speed + 0.05 s after "BAM!". For example,
                 // Sammy Slow fires after 0.35 to 0.40 s.
-                var eSpeed = Random.Range(enemy.speed, enemy.speed + 0.05f);
+                var eSpeed = Random.Range(currentEnemy.speed, currentEnemy.speed + 0.05f);
                 yield return new WaitForSeconds(eSpeed);
                 shotTime[1] = Time.realtimeSinceStartup - gameBeginTime;
                 player2ShotTime.Add(shotTime[1]);
@@ -640,10 +635,9 @@ namespace Vision.Gameplay
 
         private void SomebodyShot(int playerNumber)
         {
-            int pNum = playerNumber;
             if (gameBegan)
             {
-                if (pNum == 1)
+                if (playerNumber == 1)
                 {
                     // The upper bound is exclusive, so every banner sprite can be picked.
                     P2ShotBanner.sprite = bannerImages[Random.Range(0, bannerImages.Length)];
@@ -659,7 +653,7 @@ namespace Vision.Gameplay
 
                 if (mode == GameMode.SinglePlayer)
                 {
-                    audioManager.PlayOneShot(pNum == 1 ? audioManager.winClip : audioManager.loseClip);
+                    audioManager.PlayOneShot(playerNumber == 1 ? audioManager.winClip : audioManager.loseClip);
                 }
 
                 else
@@ -670,7 +664,7 @@ namespace Vision.Gameplay
                 somebodyShot = true;
                 gameStarted = false;
 
-                if (pNum == 1)
+                if (playerNumber == 1)
                 {
                     // A new iterator instance is passed, so this does not stop the EnemyFire that
                     // is already running. That one is held back by the somebodyShot check instead.
@@ -688,8 +682,8 @@ namespace Vision.Gameplay
 
                 if (!isFiveShot)
                 {
-                    countdownText.text = (pNum == 1 ? player1.name : player2.name) + " won the duel";
-                    DuelEnded(pNum);
+                    countdownText.text = (playerNumber == 1 ? player1.name : player2.name) + " won the duel";
+                    DuelEnded(playerNumber);
                 }
 
                 else if ((player1TotalShots == 5) || (player2TotalShots == 5))
@@ -702,7 +696,7 @@ namespace Vision.Gameplay
                 }
                 else
                 {
-                    countdownText.text = (pNum == 1 ? player1.name : player2.name) + " won the round";
+                    countdownText.text = (playerNumber == 1 ? player1.name : player2.name) + " won the round";
                     nextBTN.SetActive(true);
                     gameStarted = false;
                     // On the round that takes either player to 3 wins, an ad shows about one time

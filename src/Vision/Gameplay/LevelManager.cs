@@ -166,9 +166,7 @@ namespace Vision.Gameplay
             {
                 if (e == en)
                 {
-                    int i = enemies.IndexOf(en);
-
-                    return i;
+                    return enemies.IndexOf(en);
                 }
                 
             }

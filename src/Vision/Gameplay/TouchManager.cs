@@ -6,8 +6,8 @@ namespace Vision.Gameplay
 {
     public class TouchManager : MonoBehaviour
     {
-        public static new event Action Player1Tapped = delegate { };
-        public static new event Action Player2Tapped = delegate { };
+        public static event Action Player1Tapped = delegate { };
+        public static event Action Player2Tapped = delegate { };
 
         /// <summary>
         /// Maps a touch to a player. In single player, any touch inside the play band is player
