@@ -28,7 +28,7 @@ namespace Vision.Gameplay
             Enemy billyWild = new Enemy("Billy Wild", 0.235f);
             Enemy eawlyRogers = new Enemy("Eawly Rogers", 0.200f);
             Enemy eddieSmokes = new Enemy("Eddie Smokes", 0.19f);
-            Enemy lucklySly = new Enemy("Lucky Sly", 0.18f);
+            Enemy luckySly = new Enemy("Lucky Sly", 0.18f);
             Enemy tonyXander = new Enemy("Tony Xander", 0.17f);
             Enemy sharpEye = new Enemy("The Sharp Eye", 0.14f);
 
@@ -39,7 +39,7 @@ namespace Vision.Gameplay
             enemies.Add(billyWild);
             enemies.Add(eawlyRogers);
             enemies.Add(eddieSmokes);
-            enemies.Add(lucklySly);
+            enemies.Add(luckySly);
             enemies.Add(tonyXander);
             enemies.Add(sharpEye);
 

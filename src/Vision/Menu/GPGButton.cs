@@ -11,27 +11,27 @@ namespace Vision.Menu
         /// The open flag flips with each press, so it only matches the tween if nothing else plays
         /// it.
         /// </summary>
-        public virtual void GPGBButtonPressed(DOTweenAnimation asd)
+        public virtual void GPGBButtonPressed(DOTweenAnimation tweenAnimation)
         {
             if (!open)
             {
-                PlayForwardAnimation(asd);
+                PlayForwardAnimation(tweenAnimation);
             }
             else
             {
-                PlayBackwardAnimation(asd);
+                PlayBackwardAnimation(tweenAnimation);
             }
         }
 
-        public void PlayForwardAnimation(DOTweenAnimation asd)
+        public void PlayForwardAnimation(DOTweenAnimation tweenAnimation)
         {
-            asd.DOPlayForward();
+            tweenAnimation.DOPlayForward();
             open = true;
         }
 
-        public void PlayBackwardAnimation(DOTweenAnimation asd)
+        public void PlayBackwardAnimation(DOTweenAnimation tweenAnimation)
         {
-            asd.DOPlayBackwards();
+            tweenAnimation.DOPlayBackwards();
             open = false;
         }
     }

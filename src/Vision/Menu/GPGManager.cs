@@ -46,27 +46,27 @@ namespace Vision.Menu
             }
         }
 
-        public virtual void GPGBButtonPressed(DOTweenAnimation asd)
+        public virtual void GPGBButtonPressed(DOTweenAnimation tweenAnimation)
         {
             if (!open)
             {
-                PlayForwardAnimation(asd);
+                PlayForwardAnimation(tweenAnimation);
             }
             else
             {
-                PlayBackwardAnimation(asd);
+                PlayBackwardAnimation(tweenAnimation);
             }
         }
 
-        public void PlayForwardAnimation(DOTweenAnimation asd)
+        public void PlayForwardAnimation(DOTweenAnimation tweenAnimation)
         {
-            asd.DOPlayForward();
+            tweenAnimation.DOPlayForward();
             open = true;
         }
 
-        public void PlayBackwardAnimation(DOTweenAnimation asd)
+        public void PlayBackwardAnimation(DOTweenAnimation tweenAnimation)
         {
-            asd.DOPlayBackwards();
+            tweenAnimation.DOPlayBackwards();
             open = false;
         }
 
@@ -208,10 +208,10 @@ namespace Vision.Menu
                 yield return null;
             }
 
-            Texture2D userImage = GameServiceManager.LocalUser.image;
-            userImageSprite = Tex2DToSprite(userImage);
+            Texture2D userTexture = GameServiceManager.LocalUser.image;
+            userImageSprite = Tex2DToSprite(userTexture);
             // The avatar is cached on disk after each sign-in, overwriting any earlier file.
-            SaveTexture2D(userImage, userName);
+            SaveTexture2D(userTexture, userName);
             this.userImage.sprite = userImageSprite;
             Debug.Log("Image Found");
             yield break;

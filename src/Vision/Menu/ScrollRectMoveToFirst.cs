@@ -8,14 +8,13 @@ namespace Vision.Menu
     public class ScrollRectMoveToFirst : MonoBehaviour
     {
         /// <summary>
-        /// Scrolls to the last unlocked enemy in list order, not the first locked one as the
-        /// variable name suggests.
+        /// Scrolls to the last unlocked enemy in list order.
         /// </summary>
         void OnEnable()
         {
             ScrollFocusController controller = GetComponent<ScrollFocusController>();
             List<ScrollPoint> points = controller.focusPoints;
-            EnemyStats lockedFirst = null;
+            EnemyStats lastUnlocked = null;
             // get last unlocked enemy
             foreach (ScrollPoint point in points)
             {
@@ -24,7 +23,7 @@ namespace Vision.Menu
                 {
                     if (stats.IsUnlocked())
                     {
-                        lockedFirst = stats;
+                        lastUnlocked = stats;
                     }
 
                     // Each enemy needs _enemy set before enable, or this throws.
@@ -32,14 +31,14 @@ namespace Vision.Menu
                 }
             }
 
-            if (lockedFirst != null)
+            if (lastUnlocked != null)
             {
-                print(lockedFirst.name + " is last unlocked enemy");
+                print(lastUnlocked.name + " is last unlocked enemy");
                 foreach (ScrollPoint point in points)
                 {
                     EnemyStats stats = point.gameObject.GetComponent<EnemyStats>();
                     // Compares the found component with the chosen one to pick its scroll point.
-                    if (lockedFirst == stats)
+                    if (lastUnlocked == stats)
                     {
                         controller.MoveTo(point);
                     }
