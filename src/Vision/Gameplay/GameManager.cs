@@ -428,7 +428,7 @@ namespace Vision.Gameplay
                     // conceding 1 to 3 rounds gives 2, and conceding 4 gives 1.
                     switch (player2.TotalShots())
                     {
-                        case (0):
+                        case 0:
 
                             currentEnemy.SetStars(3);
                             break;
