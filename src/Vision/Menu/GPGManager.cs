@@ -186,9 +186,10 @@ namespace Vision.Menu
         {
             string name = GameServiceManager.LocalUser.userName;
             string userDir = Application.persistentDataPath + "/" + PUBLISHER_NAME + "/" + name;
-            if (File.Exists(userDir + "/" + name + ".png"))
+            string imagePath = userDir + "/" + name + ".png";
+            if (File.Exists(imagePath))
             {
-                var tex2d = LoadTextureFromFile(userDir + "/" + name + ".png");
+                var tex2d = LoadTextureFromFile(imagePath);
                 Sprite sprite = Tex2DToSprite(tex2d);
                 userImage.sprite = sprite;
             }
